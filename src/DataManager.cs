@@ -254,6 +254,9 @@ public class DataManager : SingletonMonoBehaviour<DataManager>
 
             Debug.Log( "Load sScoreData:" + sScoreData + " s1:" + s1 + " s2:" + s2 );
 		}
+		// Each launch is counted and saved.
+		iPlayCount++;
+		this.SaveData();
 
 		this.SetScoreData( sScoreData );
 
@@ -389,9 +392,12 @@ public class DataManager : SingletonMonoBehaviour<DataManager>
 		isConfigLoaded = true;
 	}
 
+	/// <summary>
+	/// True when the running app version is the one under submission.
+	/// </summary>
 	public bool IsAppSubmitVersion()
 	{
-		return false;
+		return sAppVersion == sSubmitVersion;
 	}
 
 	public void ReportScore()
@@ -399,6 +405,7 @@ public class DataManager : SingletonMonoBehaviour<DataManager>
 		if (isSocialSuccess == false) {
 			return;
 		}
+		Social.ReportScore( TotalScore(), leaderboardID, success => Debug.Log( "ReportScore:" + success.ToString() ) );
 	}
 
 	public void InitScreenScale()
@@ -719,6 +726,8 @@ public class DataManager : SingletonMonoBehaviour<DataManager>
     	
 	public void TakeScreenCapture()
 	{
+		// Saved as CAPTURE_FILENAME in persistentDataPath, the file PathForSCapture() names.
+		Application.CaptureScreenshot( CAPTURE_FILENAME );
 	}
 
     /// <summary>

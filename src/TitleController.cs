@@ -110,6 +110,9 @@ public class TitleController : MonoBehaviour
 
         // SoundManagerのインスタンスを取得。
         sm = SoundManager.Instance;
+
+        // サインインの結果はProcessAuthenticationで受け取る
+        Social.localUser.Authenticate( ProcessAuthentication );
         // An iSoundOff of 0 means sound is on.
         sm.ChangeSoundOnOff( dm.iSoundOff == 0 );
 
@@ -412,6 +415,7 @@ public class TitleController : MonoBehaviour
 		if( dm.iSubscrAlert != 0 )
 			return;
 		
+		objNGUIDialogForAlert.SetActive( false );
     }
 
 
