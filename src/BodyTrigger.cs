@@ -202,6 +202,10 @@ public class BodyTrigger : MonoBehaviour {
 			SingletonMonoBehaviour<DataManager>.Instance.ShowMovieCMButton ();
 		}
 
+		if (SingletonMonoBehaviour<DataManager>.Instance.iRecSwitch != 0) {
+			ShowLobiPostButton ();
+		}
+
 		Transform tfButtonAdClose = objNGUIPanelGameEnd.transform.Find("Button_AdClose");
 		if (tfButtonAdClose != null)
 		{
@@ -354,6 +358,10 @@ public class BodyTrigger : MonoBehaviour {
 		objNGUIButtonExit.SetActive (true);
 		objNGUIButtonRetry.SetActive (true);
 		objNGUIButtonNext.SetActive(true);
+
+		if (SingletonMonoBehaviour<DataManager>.Instance.iRecSwitch != 0) {
+			ShowLobiPostButton ();
+		}
 		
 		if (isBest) {
 			objNGUILabelEndScoreBest.SetActive (true);
@@ -416,6 +424,13 @@ public class BodyTrigger : MonoBehaviour {
 		message = " Lv" + SingletonMonoBehaviour<DataManager>.Instance.iCurrentLv.ToString() 
 			+ " Score: " + Motorcycle_Controller.score.ToString("#,0") + " ";
 		return message;		
+	}
+
+	/// <summary>
+	/// ButtonLobiPost sends this when pressed: posts the play movie with the level and score.
+	/// </summary>
+	void PresentLobiPost() {
+		LobiRec.PresentLobiPost( StringForLobiPos() );
 	}
 
 	void ShowLobiPostButton() {

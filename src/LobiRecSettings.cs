@@ -24,6 +24,7 @@ public class LobiRecSettings : MonoBehaviour {
     /// NGUIのボタン「リスト」を押したときの挙動
     /// </summary>
     public void PushedNGUIButtonRecList() {
+        LobiRec.PresentLobiPlay();
     }
 
     /// <summary>
@@ -42,6 +43,10 @@ public class LobiRecSettings : MonoBehaviour {
     /// NGUIのボタンのスプライトをプレイヤー設定にあわせて変更する
     /// </summary>
     private void SetNGUIButtonRecSwitch() {
+        // 0:録画しない 1:カメラ 2:マイク 3:カメラとマイク 4:プレイのみ
+        string[] arRecStr = { "REC_OFF", "REC_CAM", "REC_MIC", "REC_CAM_MIC", "REC_PLAY" };
+        lblCameraMic.text = dm.LocalStr( arRecStr[ dm.iRecSwitch ] );
+        spriteCameraMic.spriteName = arRecStr[ dm.iRecSwitch ];
     }
 
 
