@@ -57,15 +57,13 @@ public class InvEquipment : MonoBehaviour
 {
 	readonly Dictionary<InvBaseItem.Slot, InvGameItem> slots = new Dictionary<InvBaseItem.Slot, InvGameItem>();
 
-	public InvGameItem GetItem( InvBaseItem.Slot slot ) { return slots.TryGetValue( slot, out InvGameItem item ) ? item : null; }
-
 	/// <summary>
 	/// Puts the item in its slot and returns the one it replaces.
 	/// </summary>
 	public InvGameItem Equip( InvGameItem item )
 	{
 		InvBaseItem.Slot slot = item.baseItem.slot;
-		InvGameItem previous = GetItem( slot );
+		slots.TryGetValue( slot, out InvGameItem previous );
 		slots[ slot ] = item;
 		Console.WriteLine( "[equip] " + name + " wears " + item.name + " (level " + item.itemLevel + ") on " + slot );
 		return previous;

@@ -19,14 +19,11 @@ namespace UnityEngine
 		public static float deltaTime { get; internal set; }
 		public static float fixedDeltaTime { get; set; } = 0.02f;
 		public static float timeScale { get; set; } = 1f;
-		public static float time { get { return (float)now; } }
 	}
 
 	public static class Random
 	{
-		static System.Random generator = new System.Random();
-
-		public static int seed { set { generator = new System.Random( value ); } }
+		static readonly System.Random generator = new System.Random();
 
 		/// <summary>
 		/// The upper bound is excluded.
@@ -156,7 +153,6 @@ namespace UnityEngine
 
 		public static void SetInt( string key, int value ) { Values[ key ] = "i" + value; }
 		public static void SetString( string key, string value ) { Values[ key ] = "s" + value; }
-		public static bool HasKey( string key ) { return Values.ContainsKey( key ); }
 		public static void Save() { File.WriteAllText( FilePath, JsonSerializer.Serialize( Values ) ); }
 
 		internal static void Forget() { values = null; }
@@ -180,7 +176,6 @@ namespace UnityEngine
 
 		public string text { get; private set; } = string.Empty;
 		public string error { get; private set; }
-		public bool isDone { get { return request.IsCompleted; } }
 
 		internal void Wait() { request.Wait(); }
 
@@ -210,10 +205,8 @@ namespace UnityEngine
 	{
 		class LocalUser : ILocalUser
 		{
-			public bool authenticated { get; private set; }
 			public void Authenticate( Action<bool> callback )
 			{
-				authenticated = true;
 				Console.WriteLine( "[Social] signed in" );
 				callback( true );
 			}
@@ -276,7 +269,6 @@ namespace UnityEngine.SocialPlatforms
 {
 	public interface ILocalUser
 	{
-		bool authenticated { get; }
 		void Authenticate( Action<bool> callback );
 	}
 

@@ -12,7 +12,6 @@ namespace UnityEngine
 		public Vector3 velocity;
 		public float mass = 1f;
 		public bool freezeRotation;
-		public bool isKinematic;
 
 		public void AddForce( Vector3 force, ForceMode mode = ForceMode.Force )
 		{
@@ -57,8 +56,6 @@ namespace UnityEngine
 		public Collision( Collider other ) { collider = other; }
 		public Collider collider { get; }
 		public GameObject gameObject { get { return collider.gameObject; } }
-		public Transform transform { get { return collider.transform; } }
-		public Rigidbody rigidbody { get { return collider.rigidbody; } }
 	}
 
 	public static class Physics
@@ -91,7 +88,7 @@ namespace UnityEngine
 					if( wheel.enabled && wheel.motorTorque != 0 && body != null ) body.AddForce( body.transform.right * ( wheel.motorTorque / wheel.radius ) );
 				}
 				Rigidbody rb = go.rigidbody;
-				if( rb != null && !rb.isKinematic ) rb.transform.position += rb.velocity * dt;
+				if( rb != null ) rb.transform.position += rb.velocity * dt;
 			}
 		}
 	}

@@ -145,6 +145,16 @@ public class LevelTests
 	}
 
 	[Fact]
+	public void InterstitialsComeFromTheSixthFinishAtTheRate()
+	{
+		using var g = new Game();
+		g.Dm.iGameFinishCount = 5;
+		g.PlayLevel( 1 );
+		string o = g.Do( "touch Body Finish", "wait 6" );
+		Assert.True( o.Contains( "[AdMob] interstitial shown" ) || o.Contains( "[Unity Ads] video defaultZone shown" ) );
+	}
+
+	[Fact]
 	public void ShareButtonPostsTheLevelAndScoreWhileRecording()
 	{
 		using var g = new Game();
