@@ -113,6 +113,7 @@ public class TitleController : MonoBehaviour
 
         // サインインの結果はProcessAuthenticationで受け取る
         Social.localUser.Authenticate( ProcessAuthentication );
+
         // An iSoundOff of 0 means sound is on.
         sm.ChangeSoundOnOff( dm.iSoundOff == 0 );
 
