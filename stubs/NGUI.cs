@@ -3,7 +3,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 using UnityEngine;
 
 public class UIRect : MonoBehaviour
@@ -71,19 +70,12 @@ public class EventDelegate
 		this.parameters = parameters;
 	}
 
+	/// <summary>
+	/// Called as the engine calls a script's message, with the one argument the Inspector gave.
+	/// </summary>
 	public void Execute()
 	{
-		MethodInfo m = null;
-		for( Type t = target.GetType(); m == null && t != null; t = t.BaseType ) {
-			m = t.GetMethods( BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly )
-				.FirstOrDefault( x => x.Name == methodName && x.GetParameters().Length == parameters.Length );
-		}
-		try {
-			m.Invoke( target, BindingFlags.DoNotWrapExceptions, null, parameters, null );
-		}
-		catch( Exception e ) {
-			Debug.LogException( e );
-		}
+		Engine.Call( target, methodName, parameters.FirstOrDefault() );
 	}
 
 	public static void Execute( List<EventDelegate> list )

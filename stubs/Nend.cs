@@ -8,7 +8,6 @@ namespace NendUnityPlugin.AD
 	public abstract class NendAd : MonoBehaviour
 	{
 		bool isShown;
-		bool isPaused;
 
 		public void Show()
 		{
@@ -24,8 +23,9 @@ namespace NendUnityPlugin.AD
 			Console.WriteLine( "[nend] " + GetType().Name + " " + name + " hidden" );
 		}
 
-		public void Pause() { isPaused = true; }
-		public void Resume() { isPaused = false; }
+		// A view that is not shown has nothing to pause or resume here.
+		public void Pause() { }
+		public void Resume() { }
 	}
 
 	public class NendAdBanner : NendAd { }
