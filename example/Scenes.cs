@@ -20,6 +20,7 @@ public static class Scenes
 		// DataManager keeps itself, its ad views and its prefabs across scenes.
 		GameObject objDM = Obj( "DataManager" );
 		DataManager dm = objDM.AddComponent<DataManager>();
+		dm.leaderboardID = "YOUR_LEADERBOARD_ID";
 		dm.objNendTitleFooter = Obj( "NendTitleFooter", objDM ).AddComponent<NendAdBanner>().gameObject;
 		dm.objNendTitleIcon = Obj( "NendTitleIcon", objDM ).AddComponent<NendAdIcon>().gameObject;
 		dm.objNendLevelSelectIcon = Obj( "NendLevelSelectIcon", objDM ).AddComponent<NendAdIcon>().gameObject;

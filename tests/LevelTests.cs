@@ -48,7 +48,7 @@ public class LevelTests
 		Assert.Contains( "ButtonNext", screen );
 		// EN game-end rect order "9,6" at launch count 1 picks AdMob.
 		Assert.Contains( "MEDIUM_RECTANGLE shown", o );
-		Assert.Contains( "[Social] score 110 reported", o );
+		Assert.Contains( "[Social] score 110 reported to leaderboard \"YOUR_LEADERBOARD_ID\"", o );
 		Assert.True( File.Exists( g.Dm.PathForSCapture() ) );
 		Assert.True( g.Dm.IsLevelOpened( 2 ) );
 		Assert.DoesNotContain( "1110", File.ReadAllText( Path.Combine( Application.persistentDataPath, "PlayerPrefs.json" ) ) );
