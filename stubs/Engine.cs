@@ -78,7 +78,7 @@ namespace UnityEngine
 			nextFrame.Clear();
 			foreach( Action a in later ) Guard( a );
 
-			foreach( MonoBehaviour b in Behaviours() ) {
+			foreach( MonoBehaviour b in Active<MonoBehaviour>() ) {
 				if( !b.isStarted && Runs( b ) ) {
 					b.isStarted = true;
 					Call( b, "Start", null );
@@ -87,12 +87,12 @@ namespace UnityEngine
 			fixedTime += Time.deltaTime;
 			while( Time.fixedDeltaTime * 0.999 <= fixedTime ) {
 				fixedTime -= Time.fixedDeltaTime;
-				foreach( MonoBehaviour b in Behaviours() ) {
+				foreach( MonoBehaviour b in Active<MonoBehaviour>() ) {
 					if( b.isStarted && Runs( b ) ) Call( b, "FixedUpdate", null );
 				}
 				Physics.Step( Time.fixedDeltaTime );
 			}
-			foreach( MonoBehaviour b in Behaviours() ) {
+			foreach( MonoBehaviour b in Active<MonoBehaviour>() ) {
 				if( b.isStarted && Runs( b ) ) Call( b, "Update", null );
 			}
 			foreach( Coroutine c in coroutines.ToList() ) {
@@ -141,9 +141,10 @@ namespace UnityEngine
 
 		internal static void Later( Action a ) { nextFrame.Add( a ); }
 
-		static List<MonoBehaviour> Behaviours()
+		/// <summary>The components of type T on the active objects.</summary>
+		internal static List<T> Active<T>()
 		{
-			return objects.Where( go => go.activeInHierarchy ).SelectMany( go => go.components.OfType<MonoBehaviour>() ).ToList();
+			return objects.Where( go => go.activeInHierarchy ).SelectMany( go => go.components.OfType<T>() ).ToList();
 		}
 
 		static bool Runs( MonoBehaviour b ) { return !b.isDestroyed && b.enabled && b.gameObject.activeInHierarchy; }

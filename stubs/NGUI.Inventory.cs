@@ -44,7 +44,7 @@ public class InvDatabase : MonoBehaviour
 
 	public static InvDatabase[] list
 	{
-		get { return Engine.objects.Where( go => go.activeInHierarchy ).SelectMany( go => go.components.OfType<InvDatabase>() ).ToArray(); }
+		get { return Engine.Active<InvDatabase>().ToArray(); }
 	}
 
 	public static InvBaseItem FindByID( int id )

@@ -75,9 +75,7 @@ namespace UnityEngine
 		/// </summary>
 		public static Collider[] OverlapSphere( Vector3 position, float radius )
 		{
-			return Engine.objects.Where( go => go.activeInHierarchy )
-				.SelectMany( go => go.components.OfType<Collider>() )
-				.Where( c => c.enabled && ( c.transform.position - position ).magnitude <= radius ).ToArray();
+			return Engine.Active<Collider>().Where( c => c.enabled && ( c.transform.position - position ).magnitude <= radius ).ToArray();
 		}
 
 		internal static void Step( float dt )
