@@ -13,10 +13,18 @@ public static class Program
 	public static void Main( string[] args )
 	{
 		if( args.Length > 0 ) ConfigServer.Start( args[ 0 ], new Uri( Environment.GetEnvironmentVariable( "http_proxy" ) ).Port );
-		Engine.SceneBuilder = Scenes.Build;
-		Engine.LoadLevel( Scenes.Title );
+		LoadTitle();
 		string line;
 		while( ( line = Console.ReadLine() ) != null ) Run( line );
+	}
+
+	/// <summary>
+	/// Hands the scene builders to the engine and loads the title.
+	/// </summary>
+	public static void LoadTitle()
+	{
+		Engine.SceneBuilder = Scenes.Build;
+		Engine.LoadLevel( Scenes.Title );
 	}
 
 	/// <summary>

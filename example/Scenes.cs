@@ -296,9 +296,9 @@ public static class Scenes
 		return sprite;
 	}
 
-	static UIButton Button( string name, GameObject parent, MonoBehaviour target, string method, params object[] args )
+	static UIButton Button( string name, GameObject parent, MonoBehaviour target, string method )
 	{
-		return ButtonOn( Sprite( name, parent ).gameObject, target, method, args );
+		return ButtonOn( Sprite( name, parent ).gameObject, target, method );
 	}
 
 	/// <summary>

@@ -36,8 +36,7 @@ public sealed class Game : IDisposable
 	{
 		Engine.Reset();
 		Engine.DataPath = dataPath;
-		Engine.SceneBuilder = Scenes.Build;
-		Engine.LoadLevel( Scenes.Title );
+		Program.LoadTitle();
 	}
 
 	public string Output { get { return output.ToString(); } }
