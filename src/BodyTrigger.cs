@@ -129,9 +129,11 @@ public class BodyTrigger : MonoBehaviour {
 			//acquired iStars
 			iStars = SingletonMonoBehaviour<DataManager>.Instance.GetStarByScoreAndLevel(Motorcycle_Controller.score);
 			Debug.Log ("iStars:" + iStars.ToString ());
-			// Stars are stored only when SetScore reports a new best, so a weaker rerun never
-			// lowers the saved stars.
-			if (isBest) {
+			// Stars are stored on a new best, or when this run earned more than are saved: a first
+			// finish without coins is no new best over 0 but still earns a star and opens the next
+			// level. A weaker rerun never lowers the saved stars.
+			if (isBest || SingletonMonoBehaviour<DataManager>.Instance.GetNumOfStars(
+					SingletonMonoBehaviour<DataManager>.Instance.iCurrentLv) < iStars) {
 				SingletonMonoBehaviour<DataManager>.Instance.SetNumOfStars(
 					SingletonMonoBehaviour<DataManager>.Instance.iCurrentLv,
 					iStars

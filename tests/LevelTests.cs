@@ -61,13 +61,17 @@ public class LevelTests
 	}
 
 	[Fact]
-	public void AWeakerRerunKeepsTheBestAndItsStars()
+	public void AFinishWithoutCoinsKeepsItsStarAndAWeakerRerunKeepsTheBest()
 	{
 		using var g = new Game();
-		g.Dm.SetScore( 1, 145 );
-		g.Dm.SetNumOfStars( 1, 3 );
 		g.PlayLevel( 1 );
 		g.Do( "touch Body Finish", "wait 6" );
+		Assert.Equal( 1, g.Dm.GetNumOfStars( 1 ) );
+		Assert.True( g.Dm.IsLevelOpened( 2 ) );
+
+		g.Dm.SetScore( 1, 145 );
+		g.Dm.SetNumOfStars( 1, 3 );
+		g.Do( "click ButtonRetry", "wait 0.1", "touch Body Finish", "wait 6" );
 		Assert.Equal( 145, g.Dm.GetScore( 1 ) );
 		Assert.Equal( 3, g.Dm.GetNumOfStars( 1 ) );
 		Assert.DoesNotContain( "LabelEndScoreBest", g.Screen() );
