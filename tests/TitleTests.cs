@@ -228,7 +228,7 @@ public class TitleButtonTests
 		Assert.Contains( "ButtonRecome", g.Screen() );
 
 		g.Do( "send TitleController NativeSystemCheckCallback 032.0", "wait 0.1" );
-		Assert.True( g.Dm.isScale3x || g.Dm.IsAppSubmitVersion() );
+		Assert.True( g.Dm.IsAppSubmitVersion() );
 		Assert.DoesNotContain( "ButtonRecome", g.Screen() );
 		Assert.False( g.Dm.IsReadyUnityAdRewarded() );
 	}
