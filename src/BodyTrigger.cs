@@ -4,7 +4,7 @@ using System.Collections;
 /// <summary>
 /// Trigger on the rider's body that ends a run: touching a "Finish" object wins, touching anything
 /// else not tagged Coin, Trigger, Sand or WindForce crashes. Both paths are gated on
-/// Motorcycle_Controller.crash so only the first hit counts.
+/// Motorcycle_Controller.crash, and the finish also on finish, so only the first hit counts.
 /// </summary>
 public class BodyTrigger : MonoBehaviour {
 	
@@ -97,6 +97,11 @@ public class BodyTrigger : MonoBehaviour {
 	void OnTriggerEnter (Collider obj) {
 		
 		if(obj.gameObject.tag == "Finish" && !Motorcycle_Controller.crash){
+			// The bike rolls on after the finish and may touch it again; only the first contact
+			// counts, saves and shows the results.
+			if(finish){
+				return;
+			}
 			
 			// Set before anything else so a later crash hit in the same run skips the game-over
 			// branch below.

@@ -52,6 +52,9 @@ public class LevelTests
 		Assert.True( File.Exists( g.Dm.PathForSCapture() ) );
 		Assert.True( g.Dm.IsLevelOpened( 2 ) );
 		Assert.DoesNotContain( "1110", File.ReadAllText( Path.Combine( Application.persistentDataPath, "PlayerPrefs.json" ) ) );
+		// Touching the finish again after it counts, saves and shows nothing more.
+		Assert.DoesNotContain( "Finish!!!", g.Do( "touch Body Finish", "wait 6" ) );
+		Assert.Equal( 1, g.Dm.iGameFinishCount );
 
 		g.Launch();
 		g.Do( "wait 0.1" );
