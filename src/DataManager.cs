@@ -418,11 +418,11 @@ public class DataManager : SingletonMonoBehaviour<DataManager>
 		this.fScaleForGUI	= Screen.height / 320f;		// 240: iPhone3GS or Android 320x480  320: iPhone4 640x960
 		// Width in inches. More than 5 inches is treated as a tablet. If Screen.dpi reports 0, the
 		// division gives infinity, which also counts as wide.
-		float sWidthPerInch = Screen.width  / Screen.dpi;
+		float fWidthPerInch = Screen.width  / Screen.dpi;
 
-		Debug.Log("Screen.width:" + Screen.width.ToString() + " dpi:" + Screen.dpi.ToString() + " finch:" + sWidthPerInch.ToString());
+		Debug.Log("Screen.width:" + Screen.width.ToString() + " dpi:" + Screen.dpi.ToString() + " finch:" + fWidthPerInch.ToString());
 
-		if (5.0f < sWidthPerInch) {
+		if (5.0f < fWidthPerInch) {
 			this.isIPad = true;
 		}
 	}
@@ -507,15 +507,15 @@ public class DataManager : SingletonMonoBehaviour<DataManager>
 	/// </summary>
 	public bool SetScore( int iLv, int iScore )
 	{
-		bool berrFlg = false;
+		bool isBest = false;
 		{
 			int iPrevBest = scoreData[ iLv-1 ].GetBestScore();
 			if (iPrevBest < iScore) {
-				berrFlg = true;
+				isBest = true;
 				scoreData[ iLv-1 ].SetBestScore( iScore );
 			}
 		}
-		return berrFlg;
+		return isBest;
 	}
 
 	public int TotalScore()
@@ -719,9 +719,7 @@ public class DataManager : SingletonMonoBehaviour<DataManager>
 	 
     public string PathForSCapture()
     {
-        string sPath = CAPTURE_FILENAME;
-        sPath = string.Format("{0}/{1}", Application.persistentDataPath, CAPTURE_FILENAME);
-        return sPath;
+        return string.Format("{0}/{1}", Application.persistentDataPath, CAPTURE_FILENAME);
     }
     	
 	public void TakeScreenCapture()
@@ -793,7 +791,6 @@ public class DataManager : SingletonMonoBehaviour<DataManager>
         byte[] bCrptKey     = System.Text.Encoding.ASCII.GetBytes( CRYPT_KEY );
 
         int idx         = 0;
-        string sResult  = String.Empty;
         
         for( int i = 0; i < bTarget.Length; i++ )
         {
@@ -809,8 +806,7 @@ public class DataManager : SingletonMonoBehaviour<DataManager>
             bTarget[ i ] = (byte)( bTarget[ i ] ^ bCrptKey[ idx-1 ] );
         }
         
-        sResult = Convert.ToBase64String( bTarget );
-        return sResult;
+        return Convert.ToBase64String( bTarget );
     }
     
     /// <summary>
@@ -832,7 +828,7 @@ public class DataManager : SingletonMonoBehaviour<DataManager>
                 idx = 1;
             }
             
-            bTarget[ i ] = (byte)( (int)bTarget[ i ] ^ (int)bCrptKey[ idx-1 ] );
+            bTarget[ i ] = (byte)( bTarget[ i ] ^ bCrptKey[ idx-1 ] );
         }
         
         return System.Text.Encoding.ASCII.GetString( bTarget );
@@ -1192,17 +1188,17 @@ public class DataManager : SingletonMonoBehaviour<DataManager>
 		sGemeEndIconJpId = "YOUR_ADFURIKUN_APP_ID_GAME_END_ICON_JP";
 		sGemeEndIconEnId = "YOUR_ADFURIKUN_APP_ID_GAME_END_ICON_EN";
 		sGemeEndRectId   = "YOUR_ADFURIKUN_APP_ID_GAME_END_RECT";
-		fTitleX = ((float)Screen.width  - fScreenW) / 2.0f;
-		fTitleY = ((float)Screen.height - fScreenH);
+		fTitleX = (Screen.width  - fScreenW) / 2.0f;
+		fTitleY = (Screen.height - fScreenH);
 		// 300x250
 		fSelW 	*= fxX;
 		fSelH 	*= fxX;
-		fSelX   = ((float)Screen.width  - fSelW) / 2.0f;
-		fSelY   = ((float)Screen.height - fSelH);
+		fSelX   = (Screen.width  - fSelW) / 2.0f;
+		fSelY   = (Screen.height - fSelH);
 		// 75x75
 		fPauW 	*= fxX;
 		fPauH 	*= fxX;
-		fPauX2	= ((float)Screen.width)  - fPauW;
+		fPauX2	= Screen.width  - fPauW;
 		
 		Debug.Log ("Screen.width:" + Screen.width.ToString () + 
 		           " Screen.height:" + Screen.height.ToString () +
