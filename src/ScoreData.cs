@@ -7,7 +7,7 @@ public class ScoreData {
 
     public bool IsLevelOpened() {
         // Any nonzero lock value counts as opened.
-        return ( iLockOpen == 0 ? false : true );
+        return iLockOpen != 0;
     }
 
     public int GetNumOfStars() {
@@ -35,10 +35,9 @@ public class ScoreData {
     public string StringForSaveData() {
         // Values are joined with no separator. For example, opened, 3 stars and best 1200 give
         // "131200".
-        string iStr = iLockOpen.ToString() +
-                      iNumOfStars.ToString() +
-                      iBestScore.ToString();
-        return iStr;
+        return iLockOpen.ToString() +
+               iNumOfStars.ToString() +
+               iBestScore.ToString();
     }
 
 
