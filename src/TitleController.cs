@@ -564,10 +564,10 @@ public class TitleController : MonoBehaviour
             Transform trfmLock = levelButtonTransform.FindChild( "SpriteLock" );
             trfmLock.gameObject.SetActive( !isLvOpened );
 
-			// LvNõに入っているScoreをセットする
+			// LvNに入っているScoreをセットする
 			int iLvScore = dm.GetScore( iLv + 1);
 
-			// LvNõに入っているStarsの値を取得する
+			// LvNに入っているStarsの値を取得する
 			int iLvStars = dm.GetNumOfStars( iLv + 1);
 
 			// レベルのスコアGameObjectを取得
